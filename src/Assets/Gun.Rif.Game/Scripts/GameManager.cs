@@ -62,7 +62,9 @@ public class GameManager : MonoBehaviour {
 
 	public void Next()
 	{
+		PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
 
+		Application.LoadLevel(Application.loadedLevel+1);
 	}
 
 	public void UpdateResults()
