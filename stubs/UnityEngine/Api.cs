@@ -110,7 +110,7 @@ namespace UnityEngine
 	{
 		public static GUISkin skin;
 		public static readonly List<(string what, string name, Rect rect)> Drawn = new List<(string, string, Rect)>();
-		internal static (float x, float y)? tap;
+		static (float x, float y)? tap;
 		static float groupX, groupY;
 
 		internal static void Begin((float x, float y)? frameTap)

@@ -87,7 +87,6 @@ namespace UnityEngine
 			Call("Update");
 			GUI.Begin(tap);
 			Call("OnGUI");
-			GUI.tap = null;
 			if (PendingLevel != null)
 			{
 				var level = PendingLevel;
