@@ -52,13 +52,13 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Level_loads_its_scene_only_from_the_saved_level_on()
+	public void Level_loads_its_scene_only_once_it_is_reached()
 	{
 		PlayerPrefs.SetInt("Level", 3);
-		Do("press level 2");
+		Do("press level 5");
 		Assert.Equal(0, Application.loadedLevel);
-		Do("press level 3");
-		Assert.Equal(3, Application.loadedLevel);
+		Do("press level 2");
+		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -104,10 +104,14 @@ public class JobTests
 	[Fact]
 	public void A_level_starts_with_its_target_and_its_clock_counting_down()
 	{
-		Level(2);
+		Level(1);
 		Do("wait 10.4");
-		Assert.Equal(new[] { "01", "49", "0", "10" }, new[] { Text("Mints"), Text("Secs"), Text("Totalkilled"), Text("Target") });
+		Assert.Equal(new[] { "02", "29", "0", "5" }, new[] { Text("Mints"), Text("Secs"), Text("Totalkilled"), Text("Target") });
 		Assert.Equal(GUIManager.Game.Play, GUIManager.CurrentState);
+		PlayerPrefs.SetInt("Level", 8);
+		Do("press Home");
+		Level(9);
+		Assert.Equal((GUIManager.Game.Play, "03", "19"), (GUIManager.CurrentState, Text("Mints"), Text("Secs")));
 	}
 
 	[Fact]
@@ -136,6 +140,7 @@ public class JobTests
 	[Fact]
 	public void Reload_fills_the_clip_and_Holdbreath_steadies_the_gun()
 	{
+		PlayerPrefs.SetInt("Level", 1);
 		Level(2);
 		for (int shot = 0; shot < 6; shot++)
 			Do("press Fire");
@@ -186,7 +191,6 @@ public class JobTests
 	[Fact]
 	public void Target_reached_in_time_shows_GameWin_with_its_ads_once_and_Next_goes_on()
 	{
-		PlayerPrefs.SetInt("Level", 1);
 		Level(1);
 		for (int shot = 0; shot < 5; shot++)
 			Tap("fir");
@@ -194,7 +198,14 @@ public class JobTests
 		Assert.True(Drawn("GameWin") && Drawn("Replay") && Drawn("Home"));
 		Assert.Equal(new[] { "unity", "admob" }, Advertisement.Shown);
 		Tap("Next");
-		Assert.Equal((2, 2), (Application.loadedLevel, PlayerPrefs.GetInt("Level")));
+		Assert.Equal((2, 1), (Application.loadedLevel, PlayerPrefs.GetInt("Level")));
+		Do("press Home");
+		Level(1);
+		for (int shot = 0; shot < 5; shot++)
+			Tap("fir");
+		Do("wait 1");
+		Tap("Next");
+		Assert.Equal((2, 1), (Application.loadedLevel, PlayerPrefs.GetInt("Level")));
 	}
 
 	[Fact]
@@ -208,12 +219,15 @@ public class JobTests
 		Do("press GameWin");
 		Assert.Equal(new[] { "Game Over ad", "Game win ad" }, Debug.Lines.Where(l => l.StartsWith("Game")));
 		Do("press Next");
-		Assert.Equal((2, 1), (Application.loadedLevel, PlayerPrefs.GetInt("Level")));
+		Assert.Equal((2, 1, 1f), (Application.loadedLevel, PlayerPrefs.GetInt("Level"), Time.timeScale));
 		Do("press Fire");
 		Do("press Restart");
 		Assert.Equal((2, 10), (Application.loadedLevel, Targets));
 		Do("press Home");
 		Assert.Equal(0, Application.loadedLevel);
+		Level(1);
+		Do("press Next");
+		Assert.Equal((2, 1), (Application.loadedLevel, PlayerPrefs.GetInt("Level")));
 	}
 
 	[Fact]

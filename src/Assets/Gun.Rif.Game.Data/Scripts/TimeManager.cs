@@ -49,6 +49,8 @@ public class TimeManager : MonoBehaviour {
 			Timer = 200;
 			break;
 		case 8:
+		case 9:
+		case 10:
 			Timer = 200;
 			break;
 		}

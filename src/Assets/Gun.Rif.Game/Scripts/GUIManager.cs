@@ -202,7 +202,8 @@ public class GUIManager : MonoBehaviour {
 
 				CurrentState = Game.Play;
 				
-				PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
+				if (PlayerPrefs.GetInt("Level") < Application.loadedLevel)
+					PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
 				
 				Application.LoadLevel(Application.loadedLevel+1);
 			}

@@ -52,17 +52,21 @@ public class GameManager : MonoBehaviour {
 
 	public void Home()
 	{
+		Time.timeScale = 1;
 		Application.LoadLevel (0);
 	}
 
 	public void Restart()
 	{
+		Time.timeScale = 1;
 		Application.LoadLevel (Application.loadedLevel);
 	}
 
 	public void Next()
 	{
-		PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
+		Time.timeScale = 1;
+		if (PlayerPrefs.GetInt("Level") < Application.loadedLevel)
+			PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
 
 		Application.LoadLevel(Application.loadedLevel+1);
 	}

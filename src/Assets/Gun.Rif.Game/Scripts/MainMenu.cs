@@ -122,7 +122,7 @@ public class MainMenu : MonoBehaviour {
 
 	public void level(int i)
 	{
-		if (i >= PlayerPrefs.GetInt ("Level")) {
+		if (i <= PlayerPrefs.GetInt ("Level") + 1) {
 			
 			Application.LoadLevel(i);
 			
