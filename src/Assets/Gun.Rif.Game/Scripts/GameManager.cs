@@ -87,7 +87,7 @@ public class GameManager : MonoBehaviour {
 
 	public void Zoom()
 	{	
-		zoomflag = !zoomflag;;
+		zoomflag = !zoomflag;
 		GunHanddle.Instance.Zoom ();
 	}
 
